@@ -218,9 +218,9 @@ namespace ForexCopyTrading
                 }
                 }
                 
-                // When no row is gathered the grid is left as it was, and only the progress bar
-                // below moves to 100.
-                if (dtOrder != null && dtOrder.Rows.Count > 0)
+                // The grid is bound even when no row is gathered, so it never keeps the previous
+                // client's orders.
+                if (dtOrder != null)
                 {
                     if(!orderflag.Equals("All"))
                     {
@@ -249,13 +249,11 @@ namespace ForexCopyTrading
                         DataView dvdata = dtOrder.DefaultView;
                         if (!searchsymbol.Equals(""))
                         {
-                            // In "All" mode this symbol filter is set on the default view but the
-                            // grid is bound to the table itself, so the symbol text does not
-                            // narrow what is shown.
+                            // In "All" mode only the symbol filter applies to the view.
                             dvdata.RowFilter = "symbol like '%" + searchsymbol.Replace("'", "''") + "%'";
                             dataGridView1.Invoke((MethodInvoker)delegate ()
                             {
-                                dataGridView1.DataSource = dtOrder;
+                                dataGridView1.DataSource = dvdata;
                                 progressBar1.Value = 100;
                             });
                         }
@@ -328,9 +326,8 @@ namespace ForexCopyTrading
             DataRow[] clientRows;
 
 
-            // Unlike the load path, "All" is not expanded here. It matches no username, so nothing
-            // is closed and no message is shown.
-            if (string.IsNullOrEmpty(ddlval))
+            // As on the load path, "All" selects every row.
+            if (string.IsNullOrEmpty(ddlval) || ddlval == "All")
             {
                 clientRows = _dsClients.Tables[0].Select();
             }
