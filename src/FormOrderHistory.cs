@@ -22,6 +22,9 @@ namespace ForexCopyTrading
             // Index 0 is "All", so the first load shows open and closed orders together with no
             // status filter.
             ddorderflag.SelectedIndex = 0;
+            // The first load starts from bindClietns on another thread and ends in Invoke, which
+            // needs a window handle, so the handle is made before the load can finish.
+            CreateHandle();
             bindClietns();
             this.AutoScroll = true;
         }
@@ -214,6 +217,7 @@ namespace ForexCopyTrading
                                 }
                             }
                         }
+                        QC.Disconnect();
                     }
                 }
                 }
@@ -319,12 +323,16 @@ namespace ForexCopyTrading
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
+            // As in the other handlers, SelectedValue is null while no client is selected in the box.
+            if (ddlClient.SelectedValue == null) return;
             string ddlval = ddlClient.SelectedValue.ToString();
             DataSet _dsClients = new DataSet();
             _dsClients.ReadXml(_Clientfilepath);
             DataTable _Clients = _dsClients.Tables[0];
             DataRow[] clientRows;
-
+            // Orders and accounts left open, and whether any account was reached at all.
+            String notClosed = "";
+            bool anyConnected = false;
 
             // As on the load path, "All" selects every row.
             if (string.IsNullOrEmpty(ddlval) || ddlval == "All")
@@ -362,7 +370,7 @@ namespace ForexCopyTrading
 
                         if (QC.Connected)
                         {
-
+                            anyConnected = true;
                             foreach (Order order in QC.GetOpenedOrders())
                             {
                                 try
@@ -411,14 +419,19 @@ namespace ForexCopyTrading
                             }
                                 catch (Exception ex)
                                 {
-
+                                    notClosed += " order " + order.Ticket;
                                 }
                             }
                         }
+                        else
+                        {
+                            notClosed += " account " + username;
+                        }
+                        QC.Disconnect();
                     }
                 }
                 }
-                MessageBox.Show("All order Closed");
+                MessageBox.Show(anyConnected && notClosed == "" ? "All order Closed" : "Orders not closed:" + notClosed);
             }
             else
             {

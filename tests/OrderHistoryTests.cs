@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.NetworkInformation;
 using System.Text;
 using System.Windows.Forms;
 using MT4StandIn;
@@ -15,7 +16,7 @@ namespace ForexCopyTrading.Tests
     public class OrderHistoryTests
     {
         // Alice has open, pending, recently closed, older closed and Balance entries; Bob's stored
-        // password is not the server's; Dan has no orders; Carol is inactive.
+        // password is not the server's; Dan's one order has no quote; Carol is inactive.
         const string ServerData = @"account 1001 alice01
 account 1002 bob02
 account 1003 dan03
@@ -29,6 +30,7 @@ order 1001 5004 Buy GBPUSD 0.10 1.2650 0 40 3 1.2700
 order 1001 5005 Sell EURUSD 0.10 1.0900 0 50 30 1.0850
 order 1001 5006 Balance - 0 0 0 5 5 0
 order 1002 6001 Buy EURUSD 0.10 1.0800 0 3
+order 1003 8001 Buy XAUUSD 0.10 2000.00 0 3
 order 1004 7001 Buy EURUSD 0.10 1.0800 0 3";
 
         static string Client(string name, int login, string password, string active)
@@ -38,14 +40,15 @@ order 1004 7001 Buy EURUSD 0.10 1.0800 0 3";
                 + "</Active><Exchange>MT4</Exchange><server>test.srv</server></Client>";
         }
 
-        readonly FormOrderHistory form;
+        FormOrderHistory form;
+        readonly int port;
 
         public OrderHistoryTests()
         {
             string dir = Path.Combine(Path.GetTempPath(), "fct-" + Guid.NewGuid());
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "server.txt"), ServerData);
-            int port = ((IPEndPoint)StandInServer.Start(Path.Combine(dir, "server.txt"), 0).LocalEndpoint).Port;
+            port = ((IPEndPoint)StandInServer.Start(Path.Combine(dir, "server.txt"), 0).LocalEndpoint).Port;
             Directory.CreateDirectory(Application.StartupPath + "/config");
             File.WriteAllText(Application.StartupPath + "/config/test.srv", "127.0.0.1:" + port + "\n");
             File.WriteAllText(Path.Combine(dir, "ClientData.xml"), "<Clients>" + Client("Alice", 1001, "alice01", "YES")
@@ -82,11 +85,18 @@ order 1004 7001 Buy EURUSD 0.10 1.0800 0 3";
         [Fact]
         public void LoadShowsOpenAndLastDayClosedOrdersAndTheStatusFilters()
         {
+            // A load that ends before the window is shown still reaches the grid.
+            form = new FormOrderHistory();
+            System.Threading.Thread.Sleep(1000);
+            form.Show();
             Assert.Equal("5001 Open,5002 Open,5003 Open,5004 Close", Grid("5001 Open,5002 Open,5003 Open,5004 Close"));
             Box("ddorderflag").SelectedItem = "Open";
             Assert.Equal("5001 Open,5002 Open,5003 Open", Grid("5001 Open,5002 Open,5003 Open"));
             Box("ddorderflag").SelectedItem = "Close";
             Assert.Equal("5004 Close", Grid("5004 Close"));
+            // Each load disconnects the accounts it connected.
+            Assert.Equal(0, IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections()
+                .Count(c => c.RemoteEndPoint.Port == port && c.State == TcpState.Established));
         }
 
         [Fact]
@@ -100,9 +110,8 @@ order 1004 7001 Buy EURUSD 0.10 1.0800 0 3";
         }
 
         [Fact]
-        public void CloseOrdersForAllClosesAtTheMarketSideAndDeletesPendingOrders()
+        public void CloseOrdersClosesAtTheMarketSideDeletesPendingOrdersAndReportsWhatItCannotClose()
         {
-            Box("ddlClient").SelectedIndex = 3;
             Grid("5001 Open,5002 Open,5003 Open,5004 Close");
             Assert.Equal(new[] { "All order Closed" }, Ui.Shown(Ui.Find<Button>(form, "button1").PerformClick));
             Assert.Equal("5001 Close,5002 Close,5004 Close", Grid("5001 Close,5002 Close,5004 Close"));
@@ -110,17 +119,18 @@ order 1004 7001 Buy EURUSD 0.10 1.0800 0 3";
             DataGridView grid = Ui.Find<DataGridView>(form, "dataGridView1");
             Assert.Equal(new[] { "50", "74" }, grid.Rows.Cast<DataGridViewRow>().Where(r => (string)r.Cells["oms_order_id"].Value != "5004")
                 .OrderBy(r => r.Cells["oms_order_id"].Value).Select(r => r.Cells["takeprofit"].Value));
+            // All reaches every client, but Bob's login is refused and Dan's order has no quote.
+            Box("ddlClient").SelectedIndex = 3;
+            Grid("5001 Close,5002 Close,5004 Close,8001 Open");
+            Assert.Equal(new[] { "Orders not closed: account 1002 order 8001" }, Ui.Shown(Ui.Find<Button>(form, "button1").PerformClick));
+            Assert.Equal("5001 Close,5002 Close,5004 Close,8001 Open", Grid("5001 Close,5002 Close,5004 Close,8001 Open"));
         }
 
         [Fact]
-        public void RefusedLoginAddsNoRowsAndAClientWithNoOrdersClearsTheGrid()
+        public void RefusedLoginAddsNoRowsAndClearsTheGrid()
         {
             Grid("5001 Open,5002 Open,5003 Open,5004 Close");
             Box("ddlClient").SelectedIndex = 1;
-            Assert.Equal("", Grid(""));
-            Box("ddlClient").SelectedIndex = 0;
-            Grid("5001 Open,5002 Open,5003 Open,5004 Close");
-            Box("ddlClient").SelectedIndex = 2;
             Assert.Equal("", Grid(""));
         }
     }

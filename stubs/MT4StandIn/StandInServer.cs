@@ -69,7 +69,13 @@ namespace MT4StandIn
                 while (true)
                 {
                     TcpClient client = listener.AcceptTcpClient();
-                    new Thread(() => Serve(client, accounts, quotes)) { IsBackground = true }.Start();
+                    new Thread(() =>
+                    {
+                        // A client that drops its connection ends only its own thread.
+                        try { Serve(client, accounts, quotes); }
+                        catch (IOException) { }
+                        client.Close();
+                    }) { IsBackground = true }.Start();
                 }
             }) { IsBackground = true }.Start();
             return listener;

@@ -63,6 +63,7 @@ namespace TradingAPI.MT4Server
         readonly int user;
         readonly string password, host;
         readonly int port;
+        TcpClient tcp;
         StreamReader reader;
         StreamWriter writer;
 
@@ -97,7 +98,7 @@ namespace TradingAPI.MT4Server
         {
             try
             {
-                TcpClient tcp = new TcpClient(host, port);
+                tcp = new TcpClient(host, port);
                 reader = new StreamReader(tcp.GetStream());
                 writer = new StreamWriter(tcp.GetStream()) { AutoFlush = true };
                 Connected = Ask("LOGIN " + user + " " + password)[0] == "OK";
@@ -106,6 +107,13 @@ namespace TradingAPI.MT4Server
             {
                 Connected = false;
             }
+        }
+
+        public void Disconnect()
+        {
+            if (tcp != null)
+                tcp.Close();
+            Connected = false;
         }
 
         // Sends one command and reads the answer up to its END line; an ERR answer throws.
