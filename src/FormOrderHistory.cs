@@ -22,10 +22,10 @@ namespace ForexCopyTrading
             // Index 0 is "All", so the first load shows open and closed orders together with no
             // status filter.
             ddorderflag.SelectedIndex = 0;
-            // The first load starts from bindClietns on another thread and ends in Invoke, which
+            // The first load starts from bindClients on another thread and ends in Invoke, which
             // needs a window handle, so the handle is made before the load can finish.
             CreateHandle();
-            bindClietns();
+            bindClients();
             this.AutoScroll = true;
         }
         string _Clientfilepath = "ClientData.xml";
@@ -35,7 +35,7 @@ namespace ForexCopyTrading
         /// Any failure, such as a missing file or no active rows, is swallowed and leaves the
         /// designer items in place.
         /// </summary>
-        private void bindClietns()
+        private void bindClients()
         {
             DataSet _dsClients = new DataSet();
             try
