@@ -34,7 +34,7 @@ namespace ForexCopyTrading
             this.panel4 = new System.Windows.Forms.Panel();
             this.label1 = new System.Windows.Forms.Label();
             this.ddorderflag = new System.Windows.Forms.ComboBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnCloseOrders = new System.Windows.Forms.Button();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.progressBar1 = new System.Windows.Forms.ToolStripProgressBar();
             this.dataGridView1 = new System.Windows.Forms.DataGridView();
@@ -73,7 +73,7 @@ namespace ForexCopyTrading
             this.panel4.Controls.Add(this.txtsearchSymbol);
             this.panel4.Controls.Add(this.label1);
             this.panel4.Controls.Add(this.ddorderflag);
-            this.panel4.Controls.Add(this.button1);
+            this.panel4.Controls.Add(this.btnCloseOrders);
             this.panel4.Controls.Add(this.ddlClient);
             this.panel4.Controls.Add(this.label3);
             this.panel4.Dock = System.Windows.Forms.DockStyle.Top;
@@ -107,22 +107,22 @@ namespace ForexCopyTrading
             this.ddorderflag.TabIndex = 82;
             this.ddorderflag.SelectedIndexChanged += new System.EventHandler(this.ddorderflag_SelectedIndexChanged);
             // 
-            // button1
+            // btnCloseOrders
             // 
-            this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.btnCloseOrders.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left)));
-            this.button1.BackColor = System.Drawing.Color.SeaGreen;
-            this.button1.FlatAppearance.BorderSize = 0;
-            this.button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.button1.Font = new System.Drawing.Font("Century Gothic", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.button1.ForeColor = System.Drawing.Color.White;
-            this.button1.Location = new System.Drawing.Point(1014, 10);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(164, 27);
-            this.button1.TabIndex = 81;
-            this.button1.Text = "Close Orders";
-            this.button1.UseVisualStyleBackColor = false;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.btnCloseOrders.BackColor = System.Drawing.Color.SeaGreen;
+            this.btnCloseOrders.FlatAppearance.BorderSize = 0;
+            this.btnCloseOrders.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.btnCloseOrders.Font = new System.Drawing.Font("Century Gothic", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnCloseOrders.ForeColor = System.Drawing.Color.White;
+            this.btnCloseOrders.Location = new System.Drawing.Point(1014, 10);
+            this.btnCloseOrders.Name = "btnCloseOrders";
+            this.btnCloseOrders.Size = new System.Drawing.Size(164, 27);
+            this.btnCloseOrders.TabIndex = 81;
+            this.btnCloseOrders.Text = "Close Orders";
+            this.btnCloseOrders.UseVisualStyleBackColor = false;
+            this.btnCloseOrders.Click += new System.EventHandler(this.btnCloseOrders_Click);
             // 
             // statusStrip1
             // 
@@ -194,7 +194,7 @@ namespace ForexCopyTrading
         private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripProgressBar progressBar1;
         private System.Windows.Forms.DataGridView dataGridView1;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnCloseOrders;
         private System.Windows.Forms.ComboBox ddorderflag;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox txtsearchSymbol;

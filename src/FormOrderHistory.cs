@@ -321,7 +321,7 @@ namespace ForexCopyTrading
         /// account, then reloads the grid. This runs on the UI thread, so the form stays
         /// unresponsive until every server call returns.
         /// </summary>
-        private void button1_Click(object sender, EventArgs e)
+        private void btnCloseOrders_Click(object sender, EventArgs e)
         {
             // As in the other handlers, SelectedValue is null while no client is selected in the box.
             if (ddlClient.SelectedValue == null) return;

@@ -113,7 +113,7 @@ order 1004 7001 Buy EURUSD 0.10 1.0800 0 3";
         public void CloseOrdersClosesAtTheMarketSideDeletesPendingOrdersAndReportsWhatItCannotClose()
         {
             Grid("5001 Open,5002 Open,5003 Open,5004 Close");
-            Assert.Equal(new[] { "All order Closed" }, Ui.Shown(Ui.Find<Button>(form, "button1").PerformClick));
+            Assert.Equal(new[] { "All order Closed" }, Ui.Shown(Ui.Find<Button>(form, "btnCloseOrders").PerformClick));
             Assert.Equal("5001 Close,5002 Close,5004 Close", Grid("5001 Close,5002 Close,5004 Close"));
             // The buy closed at the bid 1.0850 and the sell at the ask 1.2713.
             DataGridView grid = Ui.Find<DataGridView>(form, "dataGridView1");
@@ -122,7 +122,7 @@ order 1004 7001 Buy EURUSD 0.10 1.0800 0 3";
             // All reaches every client, but Bob's login is refused and Dan's order has no quote.
             Box("ddlClient").SelectedIndex = 3;
             Grid("5001 Close,5002 Close,5004 Close,8001 Open");
-            Assert.Equal(new[] { "Orders not closed: account 1002 order 8001" }, Ui.Shown(Ui.Find<Button>(form, "button1").PerformClick));
+            Assert.Equal(new[] { "Orders not closed: account 1002 order 8001" }, Ui.Shown(Ui.Find<Button>(form, "btnCloseOrders").PerformClick));
             Assert.Equal("5001 Close,5002 Close,5004 Close,8001 Open", Grid("5001 Close,5002 Close,5004 Close,8001 Open"));
         }
 
