@@ -107,13 +107,13 @@ namespace ForexCopyTrading
             {
                 for (int i = 0; i < clientRows.Length; i++)
                 {
-                DataRow ddl = clientRows[i];
-                String clientname = ddl["clientname"].ToString();
-                String username = ddl["username"].ToString();
-                String password = Model.Common.Decryptdata(ddl["password"].ToString());
-                String isActive = ddl["Active"].ToString();
-                String exchange = ddl["Exchange"].ToString();
-                String server = ddl["server"].ToString();
+                DataRow clientRow = clientRows[i];
+                String clientname = clientRow["clientname"].ToString();
+                String username = clientRow["username"].ToString();
+                String password = Model.Common.Decryptdata(clientRow["password"].ToString());
+                String isActive = clientRow["Active"].ToString();
+                String exchange = clientRow["Exchange"].ToString();
+                String server = clientRow["server"].ToString();
                 if (exchange.Equals("MT4"))
                 {
                     if (isActive.Equals("YES"))
@@ -151,7 +151,7 @@ namespace ForexCopyTrading
                                 String pending = "";
                                 double ltp = 0;
                                 String filled_quantity = "";
-                                String product = o.Comment;
+                                String comment = o.Comment;
                                 String disclosedqty = "";
                                 String order_entry_time = o.OpenTime.ToString();
                                 
@@ -165,7 +165,7 @@ namespace ForexCopyTrading
                                 dr["transaction_type"] = transaction_type;
                                 // The rejection_reason column holds the order comment, not a
                                 // rejection reason.
-                                dr["rejection_reason"] = product;
+                                dr["rejection_reason"] = comment;
                                 dr["order_entry_time"] = order_entry_time;
                                 dr["stoploss"] = o.StopLoss;
                                 // The takeprofit column holds o.Profit, the order's profit figure.
@@ -197,7 +197,7 @@ namespace ForexCopyTrading
                                     String pending = "";
                                     double ltp = 0;
                                     String filled_quantity = "";
-                                    String product = o.Comment;
+                                    String comment = o.Comment;
                                     String disclosedqty = "";
                                     String order_entry_time = o.OpenTime.ToString();
 
@@ -209,7 +209,7 @@ namespace ForexCopyTrading
                                     dr["quantity"] = quantity;
                                     dr["price"] = price;
                                     dr["transaction_type"] = transaction_type;
-                                    dr["rejection_reason"] = product;
+                                    dr["rejection_reason"] = comment;
                                     dr["order_entry_time"] = order_entry_time;
                                     dr["stoploss"] = o.StopLoss;
                                     dr["takeprofit"] = o.Profit;
@@ -348,13 +348,13 @@ namespace ForexCopyTrading
             {
                 for (int i = 0; i < clientRows.Length; i++)
                 {
-                DataRow ddl = clientRows[i];
-                String clientname = ddl["clientname"].ToString();
-                String username = ddl["username"].ToString();
-                String password = Model.Common.Decryptdata(ddl["password"].ToString());
-                String isActive = ddl["Active"].ToString();
-                String exchange = ddl["Exchange"].ToString();
-                String server = ddl["server"].ToString();
+                DataRow clientRow = clientRows[i];
+                String clientname = clientRow["clientname"].ToString();
+                String username = clientRow["username"].ToString();
+                String password = Model.Common.Decryptdata(clientRow["password"].ToString());
+                String isActive = clientRow["Active"].ToString();
+                String exchange = clientRow["Exchange"].ToString();
+                String server = clientRow["server"].ToString();
                 if (exchange.Equals("MT4"))
                 {
                     if (isActive.Equals("YES"))
