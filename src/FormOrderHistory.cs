@@ -68,7 +68,6 @@ namespace ForexCopyTrading
         void GetOrderHistory(String clientval, String searchsymbol,String dateto,String orderflag)
         {          
             DataTable dtOrder = new DataTable();
-            dtOrder = new DataTable();
             dtOrder.Columns.Add("symbol");
             dtOrder.Columns.Add("client_id");
             dtOrder.Columns.Add("oms_order_id");
@@ -82,7 +81,6 @@ namespace ForexCopyTrading
             dtOrder.Columns.Add("takeprofit");
             DataSet _dsClients = new DataSet();
             _dsClients.ReadXml(_Clientfilepath);
-            DataTable _Clients = _dsClients.Tables[0];
             DataRow[] clientRows;
             // An empty value or "All" selects every row; the Active and Exchange checks below
             // still skip inactive and non-MT4 accounts.
@@ -125,11 +123,10 @@ namespace ForexCopyTrading
 
                         MainServer primary = QuoteClient.LoadSrv(path, out _MT4srvs);
                         String serveraddress = primary.Host;
-                        String serverport = primary.Port.ToString();
                         // The username is parsed as the numeric account login, so a non-numeric
                         // username throws here. Nothing on this thread catches it, so the whole
                         // load is ended.
-                        TradingAPI.MT4Server.QuoteClient QC = new TradingAPI.MT4Server.QuoteClient(Convert.ToInt32(username), password, serveraddress, Convert.ToInt32(serverport));
+                        QuoteClient QC = new QuoteClient(Convert.ToInt32(username), password, serveraddress, primary.Port);
                         QC.Connect();
                         // An account that fails to connect adds no rows and raises no message.
                         if (QC.Connected)
@@ -144,15 +141,8 @@ namespace ForexCopyTrading
                                 double quantity = o.Lots;
                                 String price = o.OpenPrice.ToString();
                                 String transaction_type = o.Type.ToString();
-                                String type = o.Type.ToString();
 
-                                String rejection_reason = "";
-                                String remarks = "";
-                                String pending = "";
-                                double ltp = 0;
-                                String filled_quantity = "";
                                 String comment = o.Comment;
-                                String disclosedqty = "";
                                 String order_entry_time = o.OpenTime.ToString();
                                 
                                 
@@ -190,15 +180,8 @@ namespace ForexCopyTrading
                                     double quantity = o.Lots;
                                     String price = o.OpenPrice.ToString();
                                     String transaction_type = o.Type.ToString();
-                                    String type = o.Type.ToString();
 
-                                    String rejection_reason = "";
-                                    String remarks = "";
-                                    String pending = "";
-                                    double ltp = 0;
-                                    String filled_quantity = "";
                                     String comment = o.Comment;
-                                    String disclosedqty = "";
                                     String order_entry_time = o.OpenTime.ToString();
 
 
@@ -328,7 +311,6 @@ namespace ForexCopyTrading
             string ddlval = ddlClient.SelectedValue.ToString();
             DataSet _dsClients = new DataSet();
             _dsClients.ReadXml(_Clientfilepath);
-            DataTable _Clients = _dsClients.Tables[0];
             DataRow[] clientRows;
             // Orders and accounts left open, and whether any account was reached at all.
             String notClosed = "";
@@ -364,8 +346,7 @@ namespace ForexCopyTrading
 
                         MainServer primary = QuoteClient.LoadSrv(path, out _MT4srvs);
                         String serveraddress = primary.Host;
-                        String serverport = primary.Port.ToString();
-                        TradingAPI.MT4Server.QuoteClient QC = new TradingAPI.MT4Server.QuoteClient(Convert.ToInt32(username), password, serveraddress, Convert.ToInt32(serverport));
+                        QuoteClient QC = new QuoteClient(Convert.ToInt32(username), password, serveraddress, primary.Port);
                         QC.Connect();
 
                         if (QC.Connected)
